@@ -64,7 +64,7 @@ public class InterfaceCamera : MonoBehaviour
 			currentHeight = Screen.height;
 			
 			UpdateAspect();
-			GUIInterface.UpdateInterface();
+			Interface.UpdateInterface();
 		}
 	}
 	

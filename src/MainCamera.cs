@@ -35,7 +35,7 @@ public class MainCamera : MonoBehaviour
 			currentHeight = Screen.height;
 			
 			UpdateAspect();
-			GUIInterface.UpdateInterface();
+			Interface.UpdateInterface();
 		}
 	}
 }
