@@ -61,7 +61,7 @@ namespace UnityEngine
 			component.gameObject = this;
 			// The serializer fills null public fields of [Serializable] classes.
 			foreach (FieldInfo field in type.GetFields())
-				if (field.GetValue(component) == null && (field.FieldType.Attributes & TypeAttributes.Serializable) != 0 && !field.FieldType.IsSubclassOf(typeof(Object))
+				if (field.GetValue(component) == null && field.FieldType.IsDefined(typeof(SerializableAttribute), false) && !field.FieldType.IsSubclassOf(typeof(Object))
 				    && field.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					field.SetValue(component, Activator.CreateInstance(field.FieldType));
 			components.Add(component);
