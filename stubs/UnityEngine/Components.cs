@@ -35,15 +35,19 @@ namespace UnityEngine
 	{
 		public Vector3 size = Vector3.one, center;
 
-		// The ray meets the box, scaled by its object's world scale, within maxDistance.
+		// The box in the world, scaled by its object's world scale: its middle and its size.
+		internal Vector3 worldCenter { get { return transform.position + Vector3.Scale(center, transform.lossyScale); } }
+		internal Vector3 worldSize { get { return Vector3.Scale(size, transform.lossyScale); } }
+
+		// The ray meets the box in the world within maxDistance.
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
-			Vector3 scale = transform.lossyScale, middle = transform.position + Vector3.Scale(center, scale);
+			Vector3 middle = worldCenter, extent = worldSize;
 			float near = 0f, far = maxDistance;
 			for (int i = 0; i < 3; i++)
 			{
-				float half = Math.Abs(size[i] * scale[i]) / 2f, from = ray.origin[i] - middle[i], direction = ray.direction[i];
+				float half = Math.Abs(extent[i]) / 2f, from = ray.origin[i] - middle[i], direction = ray.direction[i];
 				if (direction == 0f)
 				{
 					if (Math.Abs(from) > half) return false;

@@ -105,9 +105,8 @@ namespace UnityEngine
 			{
 				Object target = destroyQueue[0];
 				destroyQueue.RemoveAt(0);
-				Component component = target as Component;
-				if (target is GameObject) DestroyObject((GameObject)target);
-				else if (component != null && !component.destroyed)
+				if (target is GameObject o) DestroyObject(o);
+				else if (target is Component component && !component.destroyed)
 				{
 					component.gameObject.components.Remove(component);
 					Kill(component);
@@ -157,7 +156,7 @@ namespace UnityEngine
 				MeshRenderer meshRenderer = o.GetComponent<MeshRenderer>();
 				BoxCollider box = o.GetComponent<BoxCollider>();
 				AudioSource source = o.GetComponent<AudioSource>();
-				Camera camera = CameraFor(o.layer);
+				Camera camera;
 				Vector3 scale = o.transform.lossyScale;
 				string what = null;
 				float alpha = 0f;
@@ -171,12 +170,12 @@ namespace UnityEngine
 					what = "text \"" + mesh.text + "\"";
 					alpha = mesh.color.a * (meshRenderer.material == null ? 1f : meshRenderer.material.color.a);
 				}
-				if (what != null && alpha > 0f && scale.x != 0f && scale.y != 0f && camera != null)
+				if (what != null && alpha > 0f && scale.x != 0f && scale.y != 0f && (camera = CameraFor(o.layer)) != null)
 				{
 					text.AppendFormat(CultureInfo.InvariantCulture, "{0}: {1} alpha {2:0.00} at {3}", o.name, what, Math.Min(alpha, 1f), Pixel(camera, o.transform.position));
 					if (box != null)
 					{
-						Vector3 middle = o.transform.position + Vector3.Scale(box.center, scale), half = Vector3.Scale(box.size, scale) * 0.5f;
+						Vector3 middle = box.worldCenter, half = box.worldSize * 0.5f;
 						text.Append(" box " + Pixel(camera, middle - half) + "-" + Pixel(camera, middle + half));
 					}
 					text.Append('\n');
