@@ -67,10 +67,12 @@ public class ButtonCollider : MonoBehaviour
 						action(); // execute callback
 					}
 					
-					// Reset only when the release lands on the button; a release elsewhere leaves
-					// touchId set.
 					touchId = -1;
 					break;
+				}
+				// A release elsewhere by the finger that pressed the button ends that press too.
+				if (touchId == Input.touches[i].fingerId) {
+					touchId = -1;
 				}
 			}
 		}

@@ -23,7 +23,7 @@ public class FPS : MonoBehaviour
 
 	void Start () 
 	{
-		timeA = Time.timeSinceLevelLoad;	
+		timeA = Time.time;	
 		textStyle.fontSize = 40;
 
 
@@ -33,14 +33,14 @@ public class FPS : MonoBehaviour
 	void Update ()
 	{
     	// Counts frames per window of just over a second; the +1 counts the frame that closes it.
-    	if (Time.timeSinceLevelLoad - timeA <= 1)
+    	if (Time.time - timeA <= 1)
 		{
 			fps ++;
 		} 
 		else
 		{
 			lastFPS = fps + 1;
-	    	timeA = Time.timeSinceLevelLoad;
+	    	timeA = Time.time;
 			fps = 0;
 		}
 	}

@@ -8,14 +8,14 @@ public class GUIInterface : MonoBehaviour {
 
 	public static T Create<T>(bool dontReplaceSimilar = true) where T : GUIInterface{
 
+		if(dontReplaceSimilar && currentInterface is T){
+			return (T)currentInterface;
+		}
+
 		GameObject obj = new GameObject();
 		obj.name = "Interface";
 		obj.transform.localPosition = Vector3.zero;
 		obj.layer = 8;
-		// The new GameObject is made even when the existing interface is returned.
-		if(dontReplaceSimilar && currentInterface is T){
-			return (T)currentInterface;
-		}
 
 		if(currentInterface != null){
 			currentInterface.Clear();

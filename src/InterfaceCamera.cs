@@ -51,6 +51,7 @@ public class InterfaceCamera : MonoBehaviour
 	
 	public static void UpdateAspect()
 	{
+		screenSize = Screen.height;
 		if (instance != null)
 			worldSpace 	= new Vector2(Screen.width, Screen.height) * (instance.cameraHeight / Screen.height);
 	}

@@ -66,7 +66,7 @@ public class LevelInterface : Interface {
 		for(int i = 0 ; i < Progress.Levels.Length ; i++){
 
 			// Levels before the last open one show a ring, the rest a circle; locked points are
-			// not drawn.
+			// neither drawn nor clickable.
 			if(i < lastOpenLevel){
 				levelPoint[i].sprite = ring;
 			}
@@ -74,6 +74,7 @@ public class LevelInterface : Interface {
 				levelPoint[i].sprite = circle;
 			}
 			levelPoint[i].enabled = !Progress.Levels[i].locked;
+			levelPoint[i].GetComponent<ButtonCollider>().enabled = !Progress.Levels[i].locked;
 			// Positions are shifted by lastOpenLevel so the newest open level is nearer the
 			// centre.
 			levelPoint[i].transform.localPosition = new Vector3((i * 2f - lastOpenLevel) * 0.8f , levelPoint[i].transform.localPosition.y);

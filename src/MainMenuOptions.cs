@@ -30,6 +30,7 @@ public class MainMenuOptions : Interface {
 	{
 		startButton.Show();
 		settingsButton.Show();		
+		CancelInvoke ("Disactive");
 		base.Show();
 	}
 	

@@ -24,6 +24,7 @@ public class MenuInterface : Interface {
 		
 		// Puts the option buttons on their level before the title itself is shown.
 		Show <MainMenuOptions>();
+		CancelInvoke ("Disactive");
 		base.Show ();
 		gameName.Show();
 		Invoke ("ShowTap", 3f);

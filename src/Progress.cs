@@ -36,17 +36,22 @@ public class Progress
 	}
 
 	/// <summary>
-	/// Reads the progress from the file under the persistent data folder; with no file the first
-	/// level is open and the others locked.
+	/// Reads the progress from the file under the persistent data folder; with no file or a damaged
+	/// one the first level is open and the others locked.
 	/// </summary>
 	public static void Load (string fileName)
 	{
+		instance = null;
 		if (File.Exists (Application.persistentDataPath + "/" + fileName)) {
 			XmlSerializer xmlsr = new XmlSerializer (typeof(Progress));
 			Stream iostream = new FileStream (Application.persistentDataPath + "/" + fileName, FileMode.Open);
-			instance = xmlsr.Deserialize (iostream) as Progress;
+			try {
+				instance = xmlsr.Deserialize (iostream) as Progress;
+			} catch (InvalidOperationException) {
+			}
 			iostream.Close ();
-		} else {
+		}
+		if (instance == null) {
 			instance = new Progress ();
 			instance.levels = new Level[LEVEL_COUNT];
 			for (int i = 0; i < LEVEL_COUNT; i++) {

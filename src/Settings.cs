@@ -60,12 +60,16 @@ public class Settings
 
 	public static void Load (string fileName = DEFAULT_SETTINGS_FILE_NAME)
 	{
-		// Relative names resolve under the persistent data folder; with no file the defaults are
-		// used, both switches on.
+		// Relative names resolve under the persistent data folder; with no file or a damaged one the
+		// defaults are used, both switches on.
 		if (File.Exists (Application.persistentDataPath + "/" + fileName)) {
 			XmlSerializer xmlsr = new XmlSerializer (typeof(Settings));
 			Stream iostream = new FileStream (Application.persistentDataPath + "/" + fileName, FileMode.Open);
-			instance = xmlsr.Deserialize (iostream) as Settings;
+			try {
+				instance = xmlsr.Deserialize (iostream) as Settings;
+			} catch (InvalidOperationException) {
+				instance = new Settings ();
+			}
 			iostream.Close ();
 		} else {
 			instance = new Settings ();

@@ -57,6 +57,7 @@ public class SettingsMenu : Interface {
 		soundButton.Show();
 		musicButton.Show();
 		backButton.Show();
+		CancelInvoke ("Disactive");
 		base.Show ();
 	}
 

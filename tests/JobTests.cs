@@ -55,8 +55,19 @@ public class JobTests
 		Assert.Contains("level_3: sprite circle", Run.Line("level_3"));
 		Assert.False(Run.Shows("level_2"));
 		Assert.False(Run.Shows("level_4"));
+		Vector3 locked = MainCamera.mainCamera.WorldToScreenPoint(GameObject.Find("level_2").transform.position);
+		Run.Click(locked.x, locked.y);
 		Run.Click("\"back\"");
 		Run.Wait(0.6f);
+		Assert.False(Run.Shows("LoadingFader"));
+		Assert.True(Run.Shows("\"start\""));
+
+		// Back before the title screen's deactivation is due keeps it shown.
+		Run.Click("\"start\"");
+		Run.Wait(0.1f);
+		Run.Click("\"back\"");
+		Run.Wait(1f);
+		Assert.True(Run.Shows("\"Link\""));
 		Assert.True(Run.Shows("\"start\""));
 	}
 
@@ -177,6 +188,7 @@ public class JobTests
 		Engine.SetScreen(1000, 1000);
 		Run.Wait(0.1f);
 		Assert.True(Run.Shows("pause_btn: sprite pause alpha 1.00 at (950, 950)"));
+		Assert.Equal(6f, InterfaceCamera.instance.FindCoords(new Vector2(1000f, 1000f)).y, 3);
 	}
 
 	[Fact]

@@ -63,6 +63,13 @@ public class RuleTests
 		File.WriteAllText(Run.dataPath + "/progress.xml", "<Progress><level locked=\"false\"/><level locked=\"true\"/><level locked=\"false\"/></Progress>");
 		Progress.Load("progress.xml");
 		Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(Progress.Levels, level => level.locked));
+
+		File.WriteAllText(Run.dataPath + "/settings.xml", "<Settings sound=\"fa");
+		Settings.Load();
+		Assert.True(Settings.Sound);
+		File.WriteAllText(Run.dataPath + "/progress.xml", "<Progress><lev");
+		Progress.Load("progress.xml");
+		Assert.Equal(Progress.LEVEL_COUNT, Progress.Levels.Length);
 	}
 
 	[Fact]
