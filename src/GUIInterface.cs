@@ -15,14 +15,13 @@ public class GUIInterface : MonoBehaviour {
 		GameObject obj = new GameObject();
 		obj.name = "Interface";
 		obj.transform.localPosition = Vector3.zero;
-		obj.layer = 8;
+		obj.layer = Interface.INTERFACE_LAYER;
 
 		if(currentInterface != null){
 			currentInterface.Clear();
 		}
 		
-		GameObject gui = obj;
-		currentInterface = gui.AddComponent<T>();
+		currentInterface = obj.AddComponent<T>();
 		return (T)currentInterface;
 	}
 	
