@@ -44,7 +44,6 @@ public class InterfaceCamera : MonoBehaviour
 		
 		// Read from the camera, so an assigned camera's size overrides 6.
 		cameraHeight = interfaceCamera.orthographicSize;
-		screenSize 	= Screen.height;
 
 		UpdateAspect();
 	}
